@@ -23,7 +23,7 @@ namespace Dormevio
             ManagementObjectCollection moCollection = searcher.Get();
             foreach (ManagementObject obj in moCollection)
             {
-                strProcessorID = obj.Properties["UniqueID"].Value.ToString();
+                strProcessorID = Convert.ToString(obj.Properties["UniqueID"].Value);
             }
  
             return strProcessorID;
@@ -57,7 +57,7 @@ namespace Dormevio
                 ManagementObjectCollection moCollection = searcher.Get();
                 foreach (ManagementObject obj in moCollection)
                 {
-                    if (!String.IsNullOrEmpty(obj.Properties["SerialNumber"].Value.ToString()))
+                    if (!String.IsNullOrEmpty(obj.Properties["SerialNumber"].Value?.ToString()))
                     {                        
                         strHardDisk = obj.Properties["SerialNumber"].Value.ToString();
                     }
@@ -76,19 +76,19 @@ namespace Dormevio
  
             if (useHashing != false)
             {
-                MD5CryptoServiceProvider hashmd5 = new MD5CryptoServiceProvider();
+                using MD5CryptoServiceProvider hashmd5 = new MD5CryptoServiceProvider();
                 keyArray = hashmd5.ComputeHash(UTF8Encoding.UTF8.GetBytes(Pass));
             }
             else
                 keyArray = System.Text.UTF8Encoding.UTF8.GetBytes(Pass);
  
-            TripleDESCryptoServiceProvider tdes = new TripleDESCryptoServiceProvider();
+            using TripleDESCryptoServiceProvider tdes = new TripleDESCryptoServiceProvider();
  
             tdes.Key = keyArray;
             tdes.Mode = CipherMode.ECB;
             tdes.Padding = PaddingMode.PKCS7;
  
-            ICryptoTransform cTransform = tdes.CreateEncryptor();
+            using ICryptoTransform cTransform = tdes.CreateEncryptor();
             byte[] result = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
             return Convert.ToBase64String(result, 0, result.Length);
         }

@@ -1,5 +1,6 @@
 // A stand-in for WMI, which only Windows has. It answers "SELECT * FROM <Class> [WHERE <Property>><number>]" from the file
-// that WMI_REPOSITORY names: one instance a line, the class name, then Property=Value pairs separated by spaces.
+// that WMI_REPOSITORY names: one instance a line, the class name, then Property=Value pairs separated by spaces;
+// a bare Property is null.
 // A query it can't parse, or a class with no line in the file, throws ManagementException.
 using System.Collections.Generic;
 using System.IO;
@@ -59,7 +60,7 @@ namespace System.Management
                 for (int i = 1; i < words.Length; i++)
                 {
                     string[] pair = words[i].Split('=', 2);
-                    obj.Properties[pair[0]] = new PropertyData { Value = pair.Length > 1 ? pair[1] : "" };
+                    obj.Properties[pair[0]] = new PropertyData { Value = pair.Length > 1 ? pair[1] : null };
                 }
                 if (!match.Groups[2].Success || obj.Properties.TryGetValue(match.Groups[3].Value, out PropertyData data)
                     && long.TryParse((string)data.Value, out long number) && number > long.Parse(match.Groups[4].Value))

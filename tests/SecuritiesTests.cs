@@ -15,7 +15,7 @@ namespace Dormevio
         [Fact]
         public void GetProcessorIDReturnsTheLastProcessor()
         {
-            Machine("Win32_Processor UniqueID=CPU-1\nWin32_Processor UniqueID=CPU-2\n");
+            Machine("Win32_Processor UniqueID\nWin32_Processor UniqueID=CPU-2\n");
             Assert.Equal("CPU-2", Securities.GetProcessorID());
         }
 
@@ -29,7 +29,7 @@ namespace Dormevio
         [Fact]
         public void GetHardDiskIDPassesOverUnpartitionedAndBlankDisks()
         {
-            Machine("Win32_DiskDrive Partitions=2 SerialNumber=DISK-1\nWin32_DiskDrive Partitions=0 SerialNumber=DISK-2\nWin32_DiskDrive Partitions=1 SerialNumber=\n");
+            Machine("Win32_DiskDrive Partitions=2 SerialNumber=DISK-1\nWin32_DiskDrive Partitions=0 SerialNumber=DISK-2\nWin32_DiskDrive Partitions=1 SerialNumber=\nWin32_DiskDrive Partitions=1 SerialNumber\n");
             Assert.Equal("DISK-1", Securities.GetHardDiskID());
         }
 
